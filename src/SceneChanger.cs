@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class SceneChanger : MonoBehaviour {
+
+	public void LoadScene (string n) {
+		// The click sound is skipped when no SEManager exists, so loading still works in scenes
+		// without one.
+		if (SEManager.Instance) {
+			SEManager.Instance.Click.Play ();
+		}
+		SceneManager.LoadScene (n);
+	}
+}
