@@ -30,7 +30,7 @@ public class ScShoBack : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 	{
 		// Sharing is blocked while the close animation runs.
 		if (!CanvasScreenShot.Instance.IsClosing) {
-			SocialC.Instance.ShareForCleared ();
+			SocialC.Instance._shareForCleared ();
 		}
 
 	}

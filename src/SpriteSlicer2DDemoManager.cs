@@ -301,6 +301,9 @@ public class SpriteSlicer2DDemoManager : MonoBehaviour
 				else
 				{
 						SpriteSlicer2D.SliceAllSprites (cutStartVec, cutEndVec, true, ref m_SlicedSpriteInfo);
+						if (m_SlicedSpriteInfo.Count > 0) {
+							PlusCount ();
+						}
 				SEManager.Instance.Cutter.Stop ();
 				
 				}
@@ -416,6 +419,7 @@ Time.timeScale = 1;
 		}
 		SEManager.Instance.Cutter.Stop ();
 		SEManager.Instance.Button.Play ();
+		AllAdManager.Instance.RetryAndInterstitialCheck ();
 
 		var nowIndex = PlayerPrefs.GetInt ("nowIndex");
 
