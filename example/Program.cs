@@ -121,7 +121,7 @@ public static class Host
 			Engine.Output ("commands: click NAME | swipe X1 Y1 X2 Y2 | collide NAME OTHER | drag NAME DX DY | mouse X Y | enter NAME | exit NAME | key escape | wait SECONDS | pause | resume | dialog yes|no | show NAME | prefs | quit");
 			return;
 		}
-		Frames (1);
+		Frames (2);
 	}
 
 	static void show (Transform t, string indent)

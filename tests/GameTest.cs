@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -26,6 +27,13 @@ public abstract class GameTest : IDisposable
 		UnityPurchasing.StoreReachable = true;
 	}
 
+	/// <summary>Saved PlayerPrefs (key, int value pairs) that the next Start reads.</summary>
+	protected void Seed (params object[] pairs)
+	{
+		Directory.CreateDirectory (data);
+		for (int i = 0; i < pairs.Length; i += 2) File.AppendAllText (Path.Combine (data, "PlayerPrefs.txt"), pairs[i] + "\tint\t" + pairs[i + 1] + "\n");
+	}
+
 	/// <summary>Starts on Home, as the program does, then runs the commands.</summary>
 	protected void Start (params string[] commands)
 	{
@@ -39,6 +47,9 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Find (string name) { return Host.Find (name); }
 	protected static T Get<T> (string name) { return Find (name).GetComponent<T> (); }
 	protected bool Printed (string text) { return Log.Exists (l => l.Contains (text)); }
+	protected static bool Active (string name) { var g = Find (name); return g && g.activeInHierarchy; }
+	protected static string Text (string name) { return Get<Text> (name).text; }
+	protected static string Scene { get { return Engine.ActiveScene; } }
 
 	public void Dispose ()
 	{

@@ -131,6 +131,7 @@ namespace UnityEngine
 		public bool loop;
 		bool playing;
 		float startedAt;
+		public float time { get { return Time.realtimeSinceStartup - startedAt; } }
 		public bool isPlaying { get { return playing && clip != null && (loop || Time.realtimeSinceStartup - startedAt < clip.length); } }
 		public void Play () { playing = true; startedAt = Time.realtimeSinceStartup; }
 		public void Stop () { playing = false; }
