@@ -27,11 +27,11 @@ public abstract class GameTest : IDisposable
 		UnityPurchasing.StoreReachable = true;
 	}
 
-	/// <summary>Saved PlayerPrefs (key, int value pairs) that the next Start reads.</summary>
+	/// <summary>Saved PlayerPrefs (key, int or string value pairs) that the next Start reads.</summary>
 	protected void Seed (params object[] pairs)
 	{
 		Directory.CreateDirectory (data);
-		for (int i = 0; i < pairs.Length; i += 2) File.AppendAllText (Path.Combine (data, "PlayerPrefs.txt"), pairs[i] + "\tint\t" + pairs[i + 1] + "\n");
+		for (int i = 0; i < pairs.Length; i += 2) File.AppendAllText (Path.Combine (data, "PlayerPrefs.txt"), pairs[i] + (pairs[i + 1] is string ? "\tstring\t" : "\tint\t") + pairs[i + 1] + "\n");
 	}
 
 	/// <summary>Starts on Home, as the program does, then runs the commands.</summary>
