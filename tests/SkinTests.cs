@@ -32,11 +32,12 @@ public class SkinTests : GameTest
 	[Fact]
 	public void UnlockTextsCountClearsInAllOrOneLevelAndHoursWithTheirIcon ()
 	{
-		Seed ("status1_1", 2, "status3_1", 2, "time_gameStart", DateTime.Now.AddHours (-30).ToBinary ().ToString ());
+		Seed ("status1_1", 2, "status3_1", 2, "status3_2", 2, "status3_3", 2, "status3_4", 2, "time_gameStart", DateTime.Now.AddHours (-30).ToBinary ().ToString ());
 		Start ();
 		var unlocker = Get<SkinUnlocker> ("SkinUnlocker");
-		Assert.Equal ("2/3", unlocker.UnlockText (1));
-		Assert.Equal ("1/5 (Lv.3)", unlocker.UnlockText (13));
+		Assert.Equal ("5/12", unlocker.UnlockText (4));
+		Assert.Equal ("1/5 (Lv.1)", unlocker.UnlockText (2));
+		Assert.Equal ("4/5 (Lv.3)", unlocker.UnlockText (13));
 		Assert.Equal ("", unlocker.UnlockText (6));
 		Assert.StartsWith ("17:59:5", unlocker.UnlockText (9));
 		Assert.True (Find ("TimeImage").activeSelf);
