@@ -25,7 +25,11 @@ public static class Host
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null) {
 			if (line.Trim () == "quit") break;
-			Run (line);
+			try {
+				Run (line);
+			} catch (Exception e) {
+				Engine.Output ("(" + e.Message + ") " + line);
+			}
 		}
 		Engine.Quit ();
 		return 0;

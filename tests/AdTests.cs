@@ -124,6 +124,7 @@ public class AdTests : GameTest
 		Assert.False (LevelLockChecker.IsNotAdEnabled ());
 		Run ("click StoreClose", "wait 0.5");
 		Assert.False (Active ("StoreMenuBackground"));
+		Assert.False (SpriteSlicer2DDemoManager.Instance.StoreShowing);
 		UnityPurchasing.StoreReachable = false;
 		Run ("click 1_1", "click HintMenuButton", "click Store");
 		Assert.True (Active ("Alert_Error"));

@@ -25,6 +25,8 @@ public class StageTests : GameTest
 		Assert.True (Find ("Rod2_1"));
 		Assert.True (SEManager.Instance.Mistake.isPlaying);
 		Assert.True (Active ("RetryCenter"));
+		Run ("collide Ball Ball_B");
+		Assert.False (Active ("RetryCenter"));
 	}
 
 	[Fact]
@@ -60,8 +62,8 @@ public class StageTests : GameTest
 		Assert.Equal ("Home", Scene);
 		Run ("click UserStageButton", "click Next", "wait 1");
 		Assert.Equal ("Home", Scene);
-		Run ("click 1_1", "collide Ball Ball_B", "click Restart", "click Home", "wait 0.5");
-		Assert.Equal ("1_1", Scene);
+		Run ("click 1_1", "collide Ball Ball_B", "click Restart", "click Home", "click Next");
+		Assert.False (FadeManager.Instance.IsFading);
 	}
 
 	[Fact]
@@ -75,6 +77,10 @@ public class StageTests : GameTest
 		Assert.Equal (1f, Time.timeScale);
 		Assert.True (Active ("Alert_FreeHint"));
 		Assert.Equal ("1_1", Scene);
+		Run ("wait 5");
+		Assert.Equal ("5", Text ("Count"));
+		Run ("wait 5.1");
+		Assert.False (Active ("Alert_FreeHint"));
 	}
 
 	[Fact]
