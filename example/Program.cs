@@ -47,8 +47,10 @@ public static class Host
 	static string scene;
 	static void Frames (int count)
 	{
-		for (int i = 0; i < count; i++) Engine.Frame ();
-		if (scene != Engine.ActiveScene) Engine.Output ("-- scene " + (scene = Engine.ActiveScene));
+		for (int i = 0; i < count; i++) {
+			Engine.Frame ();
+			if (scene != Engine.ActiveScene) Engine.Output ("-- scene " + (scene = Engine.ActiveScene));
+		}
 	}
 
 	/// <summary>The active object of that name, else an inactive one.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 public class TitleSetting : SingletonMonoBehaviour<TitleSetting> {
 
 	/// <summary>
-	/// Indexed by level 1..3; slot 0 is the colour of the first tab.
+	/// Indexed by level 1..3; slot 0 is unused.
 	/// </summary>
 	public Color[] LevelColors = new Color[4];
 	[SerializeField]
