@@ -44,7 +44,6 @@ public class DialogManager
 		answer = del;
 		Debug.Log ("[Dialog] " + message + " [" + decide + "] [" + cancel + "] [" + close + "]");
 	}
-	public bool IsOpen { get { return answer != null; } }
 	/// <summary>The user's tap: decide (true) or cancel (false).</summary>
 	public void Answer (bool decided)
 	{

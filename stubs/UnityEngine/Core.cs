@@ -64,7 +64,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject () : this ("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -145,18 +144,8 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public Component GetComponent (Type type) { return gameObject.GetComponent (type); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return gameObject.GetComponentsInChildren<T> (includeInactive); }
-		public T GetComponentInParent<T> ()
-		{
-			for (var t = transform; t != null; t = t.parent) {
-				var c = t.gameObject.GetComponent<T> ();
-				if (c != null) return c;
-			}
-			return default (T);
-		}
 		public void SendMessage (string methodName, object value = null) { gameObject.SendMessage (methodName, value); }
 	}
 
@@ -187,10 +176,6 @@ namespace UnityEngine
 			Engine.coroutines.Add (c);
 			Engine.Step (c);
 			return c;
-		}
-		public void StopAllCoroutines ()
-		{
-			foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true;
 		}
 		public static void print (object message) { Debug.Log (message); }
 	}
@@ -278,7 +263,6 @@ namespace UnityEngine
 	{
 		internal string scene;
 		public bool allowSceneActivation = true;
-		public bool isDone { get; internal set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)] public class SerializeField : Attribute { }

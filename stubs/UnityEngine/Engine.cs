@@ -233,13 +233,8 @@ namespace UnityEngine
 			var load = loads.FirstOrDefault (l => l.allowSceneActivation);
 			if (load != null) {
 				loads.Clear ();
-				load.isDone = true;
 				LoadNow (load.scene);
 			}
-		}
-		public static void Run (float seconds)
-		{
-			for (float t = 0; t < seconds; t += 1f / 60) Frame ();
 		}
 
 		internal static void Step (Coroutine c)

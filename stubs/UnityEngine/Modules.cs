@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public enum SystemLanguage { Arabic, ChineseSimplified, ChineseTraditional, English, French, German, Japanese, Korean, Russian, Spanish, Unknown }
 	public enum RuntimePlatform { Android, IPhonePlayer, OSXEditor, WindowsEditor }
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
 	public static class Time
@@ -69,7 +69,6 @@ namespace UnityEngine
 		public static void SetInt (string key, int value) { values[key] = value; }
 		public static void SetFloat (string key, float value) { values[key] = value; }
 		public static void SetString (string key, string value) { values[key] = value; }
-		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static void DeleteAll () { values.Clear (); }
 		public static IEnumerable<string> Lines ()
 		{
@@ -187,10 +186,7 @@ namespace UnityEngine
 	{
 		public Vector2 size = Vector2.one;
 	}
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-	}
+	public class CircleCollider2D : Collider2D { }
 	public class Collision2D
 	{
 		public Collision2D (GameObject other) { gameObject = other; }

@@ -40,7 +40,6 @@ namespace UnityEngine
 		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01 (t); return a + (b - a) * t; }
 		public override bool Equals (object o) { return o is Vector3 && this == (Vector3)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ y.GetHashCode () ^ z.GetHashCode (); }
 		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
@@ -97,6 +96,5 @@ namespace UnityEngine
 		public static float Sign (float v) { return v >= 0 ? 1 : -1; }
 		public static int RoundToInt (float v) { return (int)Math.Round (v, MidpointRounding.ToEven); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 	}
 }
