@@ -117,8 +117,9 @@ public static class Host
 			DialogManager.Instance.Answer (w[1] == "yes");
 			break;
 		case "show":
-			if (g) show (g.transform, "");
-			else Engine.Output ("(no object " + w[1] + ")");
+			var name = string.Join (" ", w.Skip (1));
+			if (g = Find (name)) show (g.transform, "");
+			else Engine.Output ("(no object " + name + ")");
 			return;
 		case "prefs":
 			foreach (var l in PlayerPrefs.Lines ()) Engine.Output (l);
@@ -135,9 +136,11 @@ public static class Host
 		var g = t.gameObject;
 		var s = indent + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + t.position + (t.localScale == Vector3.one ? "" : " scale " + t.localScale);
 		foreach (var c in g.GetComponents<Component> ()) {
-			if (c is Text) s += " text \"" + ((Text)c).text + "\"";
+			if (c is Text) s += " text \"" + ((Text)c).text + "\" colour " + ((Text)c).color;
 			if (c is Image) s += " colour " + ((Image)c).color + (((Image)c).sprite ? " sprite " + ((Image)c).sprite.name : "");
 			if (c is SpriteRenderer && ((SpriteRenderer)c).sprite) s += " sprite " + ((SpriteRenderer)c).sprite.name;
+			if (c is SpriteRenderer && ((SpriteRenderer)c).sharedMaterial) s += " material" + string.Concat (((SpriteRenderer)c).sharedMaterial.colors.Select (p => " " + p.Key + " " + p.Value));
+			if (c is AudioSource) s += " clip " + (((AudioSource)c).clip ? ((AudioSource)c).clip.name : "none") + " volume " + ((AudioSource)c).volume + (((AudioSource)c).isPlaying ? " playing" : " stopped");
 			if (c is Camera) s += " size " + ((Camera)c).orthographicSize + " rect " + ((Camera)c).rect;
 		}
 		Engine.Output (s);

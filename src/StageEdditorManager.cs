@@ -14,6 +14,7 @@ public class StageEdditorManager : SingletonMonoBehaviour<StageEdditorManager> {
 
 	public void PlayButtonPressed () {
 		stage.SetActive (true);
+		UserStageManager.Instance.CurrentPossibleCut = SpriteSlicer2DDemoManager.Instance.possibleCount;
 	}
 
 	public void BackButtonPressed () {

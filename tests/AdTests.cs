@@ -90,7 +90,9 @@ public class AdTests : GameTest
 	[Fact]
 	public void ASkipRewardOpensAndLoadsTheNextStage ()
 	{
-		Start ("click 1_1", "wait 2", "click HintMenuButton", "click Skip", "wait 3");
+		Start ();
+		Assert.Null (Find ("Skip"));
+		Run ("click 1_1", "wait 2", "click HintMenuButton", "click Skip", "wait 3");
 		Assert.Equal (1, PlayerPrefs.GetInt ("status1_2"));
 		Assert.Equal ("1_2", Scene);
 	}

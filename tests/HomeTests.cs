@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -55,7 +54,7 @@ public class HomeTests : GameTest
 		Assert.Equal (0f, Find ("UnderBar").transform.localPosition.x);
 		Assert.Equal (-1040f, Find ("Content").transform.localPosition.x);
 		var colours = SingletonMonoBehaviour<TitleSetting>.Instance.LevelColors;
-		var material = (Material)typeof (StageTab).GetField ("bgShader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (SingletonMonoBehaviour<StageTab>.Instance);
+		var material = Get<SpriteRenderer> ("Background").sharedMaterial;
 		Assert.Equal (colours[2], material.colors["_ColorOther"]);
 		Run ("drag StageScroll -1000 0", "wait 0.5");
 		Assert.Equal (300f, Find ("UnderBar").transform.localPosition.x);

@@ -80,6 +80,8 @@ public class SceneTests : GameTest
 		Assert.Equal ("Home", Scene);
 		Run ("click UserStageButton", "key escape", "wait 1");
 		Assert.Equal ("Home", Scene);
+		Run ("click EditButton", "wait 1", "click Play", "click ViewNext", "swipe 540 1100 540 800");
+		Assert.Equal ("3", Text ("RemainCut"));
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public class StageTests : GameTest
 		Start ("click 1_1", "swipe 540 950 540 950");
 		Assert.True (Find ("Rod"));
 		Assert.Equal ("2", Text ("RemainCut"));
-		Run ("swipe 540 1100 540 800");
+		Run ("swipe 540 1100 540 800", "swipe 540 1100 540 800");
 		Assert.Null (Find ("Rod"));
 		Assert.Equal (new[] { -1f, -1f }, new[] { "Rod_0", "Rod_1" }.Select (n => Find (n).transform.position.z));
 		Assert.Equal ("1", Text ("RemainCut"));

@@ -38,7 +38,7 @@ public static class SpriteSlicer2D
 		float[] q = { a.x + half.x, half.x - a.x, a.y + half.y, half.y - a.y };
 		for (int i = 0; i < 4; i++) {
 			if (p[i] == 0) {
-				if (q[i] < 0) return null;
+				if (q[i] <= 0) return null;
 				continue;
 			}
 			float r = q[i] / p[i];

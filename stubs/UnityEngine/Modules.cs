@@ -145,6 +145,7 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
+		public Material sharedMaterial;
 	}
 	public class Material : Object
 	{
