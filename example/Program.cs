@@ -136,12 +136,14 @@ public static class Host
 		var g = t.gameObject;
 		var s = indent + g.name + (g.activeSelf ? "" : " (inactive)") + " at " + t.position + (t.localScale == Vector3.one ? "" : " scale " + t.localScale);
 		foreach (var c in g.GetComponents<Component> ()) {
-			if (c is Text) s += " text \"" + ((Text)c).text + "\" colour " + ((Text)c).color;
-			if (c is Image) s += " colour " + ((Image)c).color + (((Image)c).sprite ? " sprite " + ((Image)c).sprite.name : "");
-			if (c is SpriteRenderer && ((SpriteRenderer)c).sprite) s += " sprite " + ((SpriteRenderer)c).sprite.name;
-			if (c is SpriteRenderer && ((SpriteRenderer)c).sharedMaterial) s += " material" + string.Concat (((SpriteRenderer)c).sharedMaterial.colors.Select (p => " " + p.Key + " " + p.Value));
-			if (c is AudioSource) s += " clip " + (((AudioSource)c).clip ? ((AudioSource)c).clip.name : "none") + " volume " + ((AudioSource)c).volume + (((AudioSource)c).isPlaying ? " playing" : " stopped");
-			if (c is Camera) s += " size " + ((Camera)c).orthographicSize + " rect " + ((Camera)c).rect;
+			if (c is Text text) s += " text \"" + text.text + "\" colour " + text.color;
+			if (c is Image image) s += " colour " + image.color + (image.sprite ? " sprite " + image.sprite.name : "");
+			if (c is SpriteRenderer sr) {
+				if (sr.sprite) s += " sprite " + sr.sprite.name;
+				if (sr.sharedMaterial) s += " material" + string.Concat (sr.sharedMaterial.colors.Select (p => " " + p.Key + " " + p.Value));
+			}
+			if (c is AudioSource audio) s += " clip " + (audio.clip ? audio.clip.name : "none") + " volume " + audio.volume + (audio.isPlaying ? " playing" : " stopped");
+			if (c is Camera camera) s += " size " + camera.orthographicSize + " rect " + camera.rect;
 		}
 		Engine.Output (s);
 		foreach (Transform child in t) show (child, indent + "  ");
