@@ -5,6 +5,7 @@ public class ApplovinManager : SingletonMonoBehaviour<ApplovinManager>
 {
 
     AllAdManager _allAdManager;
+    bool _rewardApproved;
 
     private void OnEnable()
     {
@@ -80,6 +81,7 @@ public class ApplovinManager : SingletonMonoBehaviour<ApplovinManager>
         // リワード広告終了時にゲーム側で用いる処理を呼びます
         if (ev.Contains("REWARDAPPROVEDINFO"))
         {
+            _rewardApproved = true;
         }
         else if (ev.Contains("LOADEDREWARDED"))
         {
@@ -90,10 +92,14 @@ public class ApplovinManager : SingletonMonoBehaviour<ApplovinManager>
         }
         else if (ev.Contains("HIDDENREWARDED"))
         {
-            // The reward is granted on every hidden event, and RewardGive calls AdClosed once
-            // more.
+            // The reward is granted only once the ad approved it, and RewardGive calls AdClosed
+            // once more.
             _allAdManager.AdClosed();
-            _allAdManager.RewardGive();
+            if (_rewardApproved)
+            {
+                _rewardApproved = false;
+                _allAdManager.RewardGive();
+            }
             UnityAnalyticsSender.SendAnalytics("reward", "closed2");
             // Reloads after closing so the next reward is prepared.
             AppLovin.LoadRewardedInterstitial(null);

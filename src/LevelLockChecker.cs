@@ -123,6 +123,10 @@ public static class LevelLockChecker
 			return false;
 		}
 
+		if (PlayerPrefs.GetInt ("status" + NextStageName ()) == 0 && !IsAvarable (v2int.x, v2int.y + 1)) {
+			return false;
+		}
+
 		return true;
 	}
 	public static string NextSceneName()
@@ -234,7 +238,7 @@ public static class LevelLockChecker
 
 	public static bool IsAbleToSkip()
 	{
-		return AblePreNext_InStage () && !AblePreNext ();
+		return AblePreNext () && !AblePreNext_InStage ();
 	}
 
 	public static int UnplayedStageCount()

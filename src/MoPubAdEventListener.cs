@@ -86,6 +86,7 @@ public class MoPubAdEventListener : MonoBehaviour
 	void OnConsentDialogLoadedEvent()
 	{
 		Debug.Log("OnConsentDialogLoadedEvent: dialog loaded");
+		_mopubAdManager.ConsentDialogLoaded = true;
 	}
 	void OnConsentDialogFailedEvent(string err)
 	{

@@ -130,7 +130,7 @@ public class SpriteSlicer2DDemoManager : MonoBehaviour
 
 	void buttonsSetting()
 	{
-		GameObject canvas = GameObject.Find ("Canvas").gameObject;
+		GameObject canvas = GameObject.Find ("Canvas");
 		if (!canvas) {
 			print		("Canvas がない！");
 			return;
@@ -235,13 +235,13 @@ public class SpriteSlicer2DDemoManager : MonoBehaviour
 			}
 
 			Vector3 first = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+			first.z = 0;
+			cutStartVec = first;
 				//ステージエディタ上で、切れない場所だったらぴーって鳴らす（左右-20以上）
 				if (inEditor && isCantCutArea (first.x)) {
 					cantCutAlert ();
 				}
 			else {
-				first.z = 0;
-				cutStartVec = first;
 				MoveWhiteDot (true, cutStartVec);
 				MoveWhiteDot (false, cutStartVec);
 				line.SetPosition (0, cutStartVec);

@@ -92,7 +92,10 @@ public class AdTests : GameTest
 	{
 		Start ();
 		Assert.Null (Find ("Skip"));
-		Run ("click 1_1", "wait 2", "click HintMenuButton", "click Skip", "wait 3");
+		Run ("click 1_1", "wait 2");
+		HintManager.Instance.ShowAlert_Skip_NoCountDown ();
+		Assert.True (Active ("Alert_Skip"));
+		Run ("click HintMenuButton", "click Skip", "wait 3");
 		Assert.Equal (1, PlayerPrefs.GetInt ("status1_2"));
 		Assert.Equal ("1_2", Scene);
 	}

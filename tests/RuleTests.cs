@@ -23,13 +23,17 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void TheNextSceneIsTheNextStageElseTheNextLevelElseHome ()
+	public void TheNextSceneIsTheNextStageElseTheNextLevelElseHomeAndOnlyALockedNextCanBeSkippedTo ()
 	{
 		Start ();
 		string[,] cases = { { "1_5", "1_6" }, { "1_18", "2_1" }, { "1_24", "2_1" }, { "3_18", "Home" }, { "Start", "Home" } };
 		for (int i = 0; i < cases.GetLength (0); i++) {
 			LevelLockChecker.PreSceneName = cases[i, 0];
 			Assert.Equal (cases[i, 1], LevelLockChecker.NextSceneName ());
+		}
+		foreach (var stage in new[] { "1_5", "1_6", "1_18", "1_24" }) {
+			LevelLockChecker.PreSceneName = stage;
+			Assert.Equal (stage == "1_5", LevelLockChecker.IsAbleToSkip ());
 		}
 		PlayerPrefs.SetInt ("timeUnlocked1_19", 1);
 		LevelLockChecker.PreSceneName = "1_18";
