@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Jobs 3, 6, 7, 8, 9 and 25, and the rules of AllAdManager and MoPubAdManager.</summary>
+/// <summary>Interstitials, rewarded ads, the banner, the store, the gift and start-up, and the rules of AllAdManager and MoPubAdManager.</summary>
 public class AdTests : GameTest
 {
 	static AllAdManager Ads { get { return AllAdManager.Instance; } }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10, 11, 12, 17, 19, 20, 21, 22 and 26: Home, the back key, pagers, languages, screens, views.</summary>
+/// <summary>Home, the back key, pagers, languages, screens, views and small animations.</summary>
 public class HomeTests : GameTest
 {
 	static bool child (string parent, string name) { return Find (parent).transform.Find (name).gameObject.activeSelf; }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13 (LevelLockChecker) and the rules of the ad managers that the jobs rest on.</summary>
+/// <summary>LevelLockChecker's rules and those of the ad managers.</summary>
 public class RuleTests : GameTest
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16, 18, 22 (editor views) and 23: sharing, music, the editor and user stages.</summary>
+/// <summary>Sharing, music, the editor's views, the editor and user stages.</summary>
 public class SceneTests : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 14 and 15, and SkinUnlocker's rules.</summary>
+/// <summary>Skins, the skin clock, and SkinUnlocker's rules.</summary>
 public class SkinTests : GameTest
 {
 	static Transform ball (int index) { return Find ("SkinContent").transform.GetChild (index); }

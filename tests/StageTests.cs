@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 4, 5 and 24: slicing, clearing, the stage buttons, hints, the tutorial.</summary>
+/// <summary>Slicing, clearing, the stage buttons, hints, the tutorial.</summary>
 public class StageTests : GameTest
 {
 	static SpriteSlicer2DDemoManager Manager { get { return SpriteSlicer2DDemoManager.Instance; } }
