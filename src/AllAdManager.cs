@@ -30,7 +30,7 @@ public class AllAdManager : SingletonMonoBehaviourWithDestroy<AllAdManager>
 
     private void OnEnable()
     {
-        _mopubAdManager = SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance;
+        _mopubAdManager = MoPubAdManager.Instance;
     }
     // Start is called before the first frame update
     void Start()

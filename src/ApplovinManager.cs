@@ -9,7 +9,7 @@ public class ApplovinManager : SingletonMonoBehaviour<ApplovinManager>
 
     private void OnEnable()
     {
-        _allAdManager = SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance;
+        _allAdManager = AllAdManager.Instance;
         print("applovin初期化");
         // The key must be set before InitializeSdk.
         AppLovin.SetSdkKey("YOUR_APPLOVIN_SDK_KEY");

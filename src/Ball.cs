@@ -67,11 +67,11 @@ public class Ball : MonoBehaviour
 	void ChangeSkin()
 	{
 		if (SpriteSlicer2DDemoManager.Instance.inEditor) return;
-		if (!SingletonMonoBehaviourWithDestroy<SkinChangerManager>.Instance) return;
+		if (!SkinChangerManager.Instance) return;
 		int index_SelectedBall = PlayerPrefs.GetInt("index_SelectedBall", 0);
 		// Index 0 keeps the sprite already set in the scene.
 		if (index_SelectedBall == 0) return;
-		Sprite spr = SingletonMonoBehaviourWithDestroy<SkinChangerManager>.Instance.GetSprite_Ball(index_SelectedBall);
+		Sprite spr = SkinChangerManager.Instance.GetSprite_Ball(index_SelectedBall);
 		GetComponent<SpriteRenderer>().sprite = spr;
 
 		if (ball_B && ball_B.GetComponent<SpriteRenderer>())
@@ -128,7 +128,7 @@ public class Ball : MonoBehaviour
 			// Cleared before the ColorfulBall check, so every later collision is ignored even when
 			// that check returns.
 			isFirst = false;
-			if (SingletonMonoBehaviourWithDestroy<ColorfulBall>.Instance) return;
+			if (ColorfulBall.Instance) return;
 			cleared_Colorful(coll.gameObject);
 			// Restores normal speed in case the hit came during slow motion.
 			Time.timeScale = 1f;

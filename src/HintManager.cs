@@ -191,7 +191,7 @@ public class HintManager : SingletonMonoBehaviour<HintManager> {
 			}
 			// A show is attempted only when no reward is mid-load. While isLoading stays true, the
 			// attempt repeats on every pass.
-			if (!SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance.IsNowLoading_Reward) {
+			if (!MoPubAdManager.Instance.IsNowLoading_Reward) {
 				showAdReward (rewardType);
 			} else {
 				print ("リワードロード中....5秒おきにShow");
@@ -207,16 +207,16 @@ public class HintManager : SingletonMonoBehaviour<HintManager> {
 	private void showAdReward(RewardType rewardType) {
 		switch (rewardType) {
 		case RewardType.Hint:
-			SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance.ShowAdReward_Hint ();
+			AllAdManager.Instance.ShowAdReward_Hint ();
 			break;
 		case RewardType.TimeUnlock:
-			SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance.ShowAdReward_TimeUnlock ();
+			AllAdManager.Instance.ShowAdReward_TimeUnlock ();
 			break;
 		case RewardType.Skip:
-			SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance.ShowAdReward_Skip ();
+			AllAdManager.Instance.ShowAdReward_Skip ();
 			break;
 		case RewardType.OneUnlock:
-			SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance.ShowAdReward_OneUnlock ();
+			AllAdManager.Instance.ShowAdReward_OneUnlock ();
 			break;
 		}
 
@@ -338,7 +338,7 @@ public class HintManager : SingletonMonoBehaviour<HintManager> {
 		}
 
 		//OneUnlockのパネルあったら閉じる
-		if (SingletonMonoBehaviour<OneUnlockManager>.Instance && !SingletonMonoBehaviour<OneUnlockManager>.Instance.EspCheck ()) {
+		if (OneUnlockManager.Instance && !OneUnlockManager.Instance.EspCheck ()) {
 			return false;
 		}
 		return true;

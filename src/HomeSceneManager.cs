@@ -10,7 +10,7 @@ public class HomeSceneManager : MonoBehaviour {
 		}
 
 		//Homeシーンになったらバナーをロード
-		SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance.BannerLoad ();
+		MoPubAdManager.Instance.BannerLoad ();
 	}
 	
 }

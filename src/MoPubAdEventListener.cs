@@ -13,8 +13,8 @@ public class MoPubAdEventListener : MonoBehaviour
 	{
 		// The managers are fetched before any handler is attached, so no callback can run against
 		// unset fields.
-		_mopubAdManager = SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance;
-		_allAdManager = SingletonMonoBehaviourWithDestroy<AllAdManager> .Instance;
+		_mopubAdManager = MoPubAdManager.Instance;
+		_allAdManager = AllAdManager.Instance;
 
 		// Attach to events coming from the MoPub SDK.
 		MoPubManager.OnSdkInitalizedEvent += OnSdkInitializedEvent;

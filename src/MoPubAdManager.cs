@@ -49,8 +49,8 @@ public class MoPubAdManager : SingletonMonoBehaviourWithDestroy <MoPubAdManager>
 
 	private void Awake()
 	{
-		_allAdManager = SingletonMonoBehaviourWithDestroy<AllAdManager>.Instance;
-		_applovinManager = SingletonMonoBehaviour<ApplovinManager>.Instance;
+		_allAdManager = AllAdManager.Instance;
+		_applovinManager = ApplovinManager.Instance;
 		// Runs in Awake so that all three units are in the maps before Start reads them through
 		// the load calls.
 		adSetup();

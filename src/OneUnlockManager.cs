@@ -21,7 +21,7 @@ public class OneUnlockManager : SingletonMonoBehaviour<OneUnlockManager>
 		// cleared.
 		PlayerPrefs.SetInt("status" + unlockStageName, 1);
 		PlayerPrefs.SetInt("camPosiData", 1);
-		SingletonMonoBehaviour<TitleSetting>.Instance.ContentsSet();
+		TitleSetting.Instance.ContentsSet();
 	}
 
 	/// <summary>

@@ -174,9 +174,9 @@ public class PageScrollRect : ScrollRect
         //ページ保持
         PlayerPrefs.SetInt("pageIndex",prevPageIndex);
 
-        if (SingletonMonoBehaviour<PageMarkManager>.Instance)
+        if (PageMarkManager.Instance)
         {	//緑の丸(pagemark)移動させる
-            SingletonMonoBehaviour<PageMarkManager>.Instance.ChangeMark(pageIndex);
+            PageMarkManager.Instance.ChangeMark(pageIndex);
 
         }
 

@@ -26,7 +26,7 @@ public class PageScrollRect_Item : ScrollRect{
 		base.Awake ();
 
 
-		scm = SingletonMonoBehaviourWithDestroy<SkinChangerManager>.Instance;
+		scm = SkinChangerManager.Instance;
 	}
 
 	protected override void Start() { 

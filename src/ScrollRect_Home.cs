@@ -8,7 +8,7 @@ public class ScrollRect_Home : ScrollRect {
 
 	protected override void Start () {
 		base.Start ();
-		string key = "scrpllRectX_" + SingletonMonoBehaviour<StageTab>.Instance.gameObject.name;
+		string key = "scrpllRectX_" + StageTab.Instance.gameObject.name;
 		content.anchoredPosition = new Vector2 (PlayerPrefs.GetFloat (key, content.anchoredPosition.x), content.anchoredPosition.y);
 	}
 }

@@ -507,7 +507,7 @@ Time.timeScale = 1;
 	public void ChangeRemain(int remainCut)
 	{
 		
-		SingletonMonoBehaviourWithDestroy<UserStageManager>.Instance.CurrentPossibleCut = remainCut;
+		UserStageManager.Instance.CurrentPossibleCut = remainCut;
 		
 		this.possibleCount = remainCut;
 		this.UpdateText ();
@@ -519,7 +519,7 @@ Time.timeScale = 1;
 	/// </summary>
 	public void ChangeRemainBefore()
 	{
-		this.possibleCount = SingletonMonoBehaviourWithDestroy<UserStageManager>.Instance.CurrentPossibleCut;
+		this.possibleCount = UserStageManager.Instance.CurrentPossibleCut;
 		if (possibleCount > 0) {
 			isCutEnable = true;
 		} else {

@@ -80,11 +80,11 @@ public class StageRect : MonoBehaviour {
 			SEManager.Instance.Button.Play ();
 			// The scroll position is saved before leaving, so Home can reopen where the player
 			// was.
-			SingletonMonoBehaviour<StageTab>.Instance.ScrollContentPosiSave ();
+			StageTab.Instance.ScrollContentPosiSave ();
 			SceneManager.LoadScene (string.Empty + level + "_" + stage);
 		} else {
 			// Locked stages go to the unlock flow instead of loading.
-			SingletonMonoBehaviour<OneUnlockManager>.Instance.UnlockStageClicked (GetStageName ());
+			OneUnlockManager.Instance.UnlockStageClicked (GetStageName ());
 		}
 	}
 

@@ -92,7 +92,7 @@ public class StageTab : SingletonMonoBehaviour<StageTab> {
 	IEnumerator waitAndChangeColor(int index) {
 		// A zero wait defers the color change to the next frame.
 		yield return new WaitForSecondsRealtime (0f);
-		bgShader.SetColor("_ColorOther",SingletonMonoBehaviour<TitleSetting>.Instance.LevelColors[index]);
+		bgShader.SetColor("_ColorOther",TitleSetting.Instance.LevelColors[index]);
 	}
 
 	/// <summary>

@@ -13,6 +13,6 @@ public class TimeKeeper : SingletonMonoBehaviour<TimeKeeper> {
 			}
 		}
 		PlayerPrefs.Save ();
-		SingletonMonoBehaviour<TitleSetting>.Instance.ContentsSet ();
+		TitleSetting.Instance.ContentsSet ();
 	}
 }

@@ -23,7 +23,7 @@ public class TitleSetting : SingletonMonoBehaviour<TitleSetting> {
 	/// </summary>
 	public void ContentsSet () {
 		for (int level = 1; level < 4; level++) {
-			Transform list = SingletonMonoBehaviour<StageTab>.Instance.StageSetList [level - 1].transform;
+			Transform list = StageTab.Instance.StageSetList [level - 1].transform;
 			foreach (Transform child in list) {
 				Destroy (child.gameObject);
 			}
