@@ -19,11 +19,11 @@ public class AllAdManager : SingletonMonoBehaviourWithDestroy<AllAdManager>
     int missCount = 0;
     public bool IsAdShowing;
     /// <summary>
-    /// Minimum seconds between interstitials. Because lastInterShonwnTime starts at 0, none passes
+    /// Minimum seconds between interstitials. Because lastInterShownTime starts at 0, none passes
     /// in the first 10 seconds after startup.
     /// </summary>
     int interWaitTime = 10;//秒
-    float lastInterShonwnTime = 0;
+    float lastInterShownTime = 0;
     bool volumeOff;
 
 
@@ -265,11 +265,11 @@ public class AllAdManager : SingletonMonoBehaviourWithDestroy<AllAdManager>
     {
         // realtimeSinceStartup ignores timeScale. The timestamp moves when the check passes, not
         // when an ad is actually displayed.
-        float timePassed = Time.realtimeSinceStartup - lastInterShonwnTime;
+        float timePassed = Time.realtimeSinceStartup - lastInterShownTime;
         if (timePassed > interWaitTime)
         {
             print(interWaitTime + "秒以内にインターは出ていない");
-            lastInterShonwnTime = Time.realtimeSinceStartup;
+            lastInterShownTime = Time.realtimeSinceStartup;
             return true;
         }
         else

@@ -43,12 +43,12 @@ public class Ball : MonoBehaviour
 
 		Vector3 cameraBottomLeft = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, -10));
 		print("cameraBottomLeft : " + cameraBottomLeft);
-		float width = cameraBottomLeft.x;
-		float heith = cameraBottomLeft.y;
+		float left = cameraBottomLeft.x;
+		float bottom = cameraBottomLeft.y;
 
 		// The rect is mirrored about the origin: a bottom-left of (-19.5, -35) gives (-19.5, -35,
 		// 39, 70). It matches the view only when the camera starts centred on the origin.
-		StageRect = new Rect(width, heith, width * -2, heith * -2);
+		StageRect = new Rect(left, bottom, left * -2, bottom * -2);
 
 		ball_B = GameObject.Find("Ball_B");
 		if (ball_B)

@@ -19,10 +19,10 @@ public class CameraColorfulBall : MonoBehaviour {
 		// The Editor scene gets a 9:16 AspectCamera. Other scenes widen the orthographic size to
 		// 43 instead.
 		if (activeSceneName == "Editor") {
-			AspectCamera aC = gameObject.AddComponent<AspectCamera> ();
-			aC.aspect.x = 9f;
-			aC.aspect.y = 16f;
-			aC.d = 0.2f;
+			AspectCamera aspectCamera = gameObject.AddComponent<AspectCamera> ();
+			aspectCamera.aspect.x = 9f;
+			aspectCamera.aspect.y = 16f;
+			aspectCamera.d = 0.2f;
 		} else {
 			GetComponent<Camera> ().orthographicSize = 43f;
 		}

@@ -67,14 +67,14 @@ public class ColorfulBall : SingletonMonoBehaviourWithDestroy<ColorfulBall> {
 
 
 		string preSceneName = LevelLockChecker.PreSceneName;
-		Vector2Int splitVecNumbn = LevelLockChecker.StageIndexVecFromStageName(preSceneName);
+		Vector2Int levelStage = LevelLockChecker.StageIndexVecFromStageName(preSceneName);
 
 		try{
 
 			// Key is the level number plus a suffix; value groups stages in threes, e.g. stage 7
 			// gives 7/3 = 2.
-			string stage_per3 =  "" + splitVecNumbn.x + "level_id_per3";
-			dict [stage_per3] = splitVecNumbn.y/3;
+			string stage_per3 =  "" + levelStage.x + "level_id_per3";
+			dict [stage_per3] = levelStage.y/3;
 
 			Analytics.CustomEvent ("LevelPer3_3rd", dict);
 

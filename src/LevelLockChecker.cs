@@ -23,23 +23,23 @@ public static class LevelLockChecker
 			return false;
 		}
 	}
-	public static bool DoesNotExitStage(int level, int stage)
+	public static bool DoesNotExistStage(int level, int stage)
 	{
 		
 		return stage > LastStageIndexes[level];
 	}
 	public static bool IsLastStage(string stageName)
 	{
-		 Vector2Int v2int = StageIndexVecFromStageName (stageName);
-		return LastStageIndexes[v2int.x] == v2int.y;
+		 Vector2Int levelStage = StageIndexVecFromStageName (stageName);
+		return LastStageIndexes[levelStage.x] == levelStage.y;
 	}
-	public static bool IsAvarable(string stageName)
+	public static bool IsAvailable(string stageName)
 	{
-		Vector2Int v2int = StageIndexVecFromStageName (stageName);
+		Vector2Int levelStage = StageIndexVecFromStageName (stageName);
 
-		return IsAvarable (v2int.x,v2int.y);
+		return IsAvailable (levelStage.x,levelStage.y);
 	}
-	public static bool IsAvarable(int level , int stage )
+	public static bool IsAvailable(int level , int stage )
 	{
 		// Stages 1, 7, 13... and anything past 18 are always playable; other stages need the
 		// previous one cleared.
@@ -96,9 +96,9 @@ public static class LevelLockChecker
 			return true;
 		}
 
-		Vector2Int v2int = StageIndexVecFromStageName (PreSceneName);
+		Vector2Int levelStage = StageIndexVecFromStageName (PreSceneName);
 
-		if (!IsTimeUnlockedStage (v2int.x, v2int.y + 1)) {
+		if (!IsTimeUnlockedStage (levelStage.x, levelStage.y + 1)) {
 			return false;
 		}
 
@@ -117,13 +117,13 @@ public static class LevelLockChecker
 			return true;
 		}
 
-		Vector2Int v2int = StageIndexVecFromStageName (PreSceneName);
+		Vector2Int levelStage = StageIndexVecFromStageName (PreSceneName);
 
-		if (!IsTimeUnlockedStage (v2int.x, v2int.y + 1)) {
+		if (!IsTimeUnlockedStage (levelStage.x, levelStage.y + 1)) {
 			return false;
 		}
 
-		if (PlayerPrefs.GetInt ("status" + NextStageName ()) == 0 && !IsAvarable (v2int.x, v2int.y + 1)) {
+		if (PlayerPrefs.GetInt ("status" + NextStageName ()) == 0 && !IsAvailable (levelStage.x, levelStage.y + 1)) {
 			return false;
 		}
 
@@ -131,16 +131,16 @@ public static class LevelLockChecker
 	}
 	public static string NextSceneName()
 	{
-		Vector2Int v2int = StageIndexVecFromStageName (PreSceneName);
+		Vector2Int levelStage = StageIndexVecFromStageName (PreSceneName);
 
 		if (!AblePreNext ()) {
 			// With no next stage in this level, jumps to stage 1 of the next level when the next
 			// stage is still time-locked; level 3 goes Home.
-			if (v2int.x < 3 && !IsTimeUnlockedStage (v2int.x, v2int.y + 1)) { return (v2int.x + 1) + "_" + 1; }
+			if (levelStage.x < 3 && !IsTimeUnlockedStage (levelStage.x, levelStage.y + 1)) { return (levelStage.x + 1) + "_" + 1; }
 			return "Home";
 		}
 
-		return v2int.x + "_" + (v2int.y + 1);
+		return levelStage.x + "_" + (levelStage.y + 1);
 	}
 
 	public static void UnlockAllStages()
@@ -222,9 +222,9 @@ public static class LevelLockChecker
 
 	public static string NextStageName()
 	{
-		Vector2Int v2int = StageIndexVecFromStageName (PreSceneName);
+		Vector2Int levelStage = StageIndexVecFromStageName (PreSceneName);
 
-		return v2int.x + "_" + (v2int.y + 1);
+		return levelStage.x + "_" + (levelStage.y + 1);
 	}
 	public static bool IsSteam = false;
 

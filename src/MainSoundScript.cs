@@ -82,9 +82,9 @@ public class MainSoundScript : MonoBehaviour
 
 		// An open gift canvas is closed first and takes the press.
 		if (AllAdManager.Instance) {
-			GameObject o = AllAdManager.Instance.gameObject.GetComponent<AppStoping> ().GiftCanvas;
-			if (o.activeSelf) {
-				o.SetActive (false);
+			GameObject giftCanvas = AllAdManager.Instance.gameObject.GetComponent<AppStoping> ().GiftCanvas;
+			if (giftCanvas.activeSelf) {
+				giftCanvas.SetActive (false);
 				return;
 			}
 		}
@@ -92,14 +92,14 @@ public class MainSoundScript : MonoBehaviour
 
 
 
-		string v = SceneManager.GetActiveScene ().name;
-		if (v == "Home") {
+		string sceneName = SceneManager.GetActiveScene ().name;
+		if (sceneName == "Home") {
 			espPressed_Home ();
-		} else if (v == "UserStage") {
+		} else if (sceneName == "UserStage") {
 			espPressed_InUserStage ();
-		}else if (v == "Editor") {
+		}else if (sceneName == "Editor") {
 			espPressed_InStageEditor ();
-		}else if (v == "Cleared_Editor") {
+		}else if (sceneName == "Cleared_Editor") {
 			espPressed_InCleaedEditor ();
 		}else {
 			// Any other scene counts as a stage and returns Home, unless the hint manager vetoes

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using SocialConnector;
 public class ScShoBack : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler {
 
-	Vector2 v;
+	Vector2 touchPosi;
 	bool onMouse;
 	Vector2 firstTouchPosiDif = Vector2.zero;
 	/// <summary>
@@ -15,9 +15,9 @@ public class ScShoBack : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 	void Update()
 	{
 		if (onMouse) {
-			v = Input.mousePosition;
+			touchPosi = Input.mousePosition;
 
-			transform.position = v + firstTouchPosiDif;
+			transform.position = touchPosi + firstTouchPosiDif;
 			// Dragging right of x = -30 or below y = 100 in anchored space dismisses the panel.
 			if (GetComponent<RectTransform>().anchoredPosition.x > -30 ||
 				GetComponent<RectTransform>().anchoredPosition.y <100

@@ -92,10 +92,10 @@ public class SkinChangerManager : SingletonMonoBehaviourWithDestroy<SkinChangerM
 	{
 		// Page from scroll offset, biased a quarter page so a half-scrolled list rounds forward;
 		// e.g. offset 1.3 pages gives round(1.55) = 2.
-		int newIndx = Mathf.RoundToInt (psr_ball .content.anchoredPosition.y / psr_ball.pageHeight + 0.25f);
-		if (newIndx == currentIndex_ball) return;
+		int newIndex = Mathf.RoundToInt (psr_ball .content.anchoredPosition.y / psr_ball.pageHeight + 0.25f);
+		if (newIndex == currentIndex_ball) return;
 
-		SelectSkin_Ball (newIndx,false);
+		SelectSkin_Ball (newIndex,false);
 	}
 	public void SelectSkin_Ball(Transform t)
 	{

@@ -8,7 +8,7 @@ public class TimeKeeper : SingletonMonoBehaviour<TimeKeeper> {
 	public void FinishTimer () {
 		for (int level = 1; level < 4; level++) {
 			int stage = LevelLockChecker.PreTimeUnlockedStage (level) + 1;
-			if (!LevelLockChecker.DoesNotExitStage (level, stage)) {
+			if (!LevelLockChecker.DoesNotExistStage (level, stage)) {
 				PlayerPrefs.SetInt ("timeUnlocked" + level + "_" + stage, 1);
 			}
 		}

@@ -53,11 +53,11 @@ public class TimeKeeper_Skin : MonoBehaviour {
 	DateTime ReadTimestamp(string key, DateTime defaultValue) 
 	{
 		// "0" means nothing stored; the value is DateTime.ToBinary output.
-		long tmp = Convert.ToInt64(PlayerPrefs.GetString(key,"0"));
-		if(tmp == 0) {
+		long binary = Convert.ToInt64(PlayerPrefs.GetString(key,"0"));
+		if(binary == 0) {
 			return defaultValue;
 		}
-		return DateTime.FromBinary(tmp);
+		return DateTime.FromBinary(binary);
 	}
 
 
@@ -69,8 +69,8 @@ public class TimeKeeper_Skin : MonoBehaviour {
 	public string RemainText(int hour)
 	{
 		string text = string.Empty;
-		DateTime dt = time_gameStart.AddHours (hour);
-		TimeSpan timeSpan = dt - UnbiasedTime.Instance.Now();
+		DateTime unlockTime = time_gameStart.AddHours (hour);
+		TimeSpan timeSpan = unlockTime - UnbiasedTime.Instance.Now();
 		if (timeSpan.TotalSeconds > 0) {
 			// TotalHours keeps waits over a day whole, e.g. 30:05:00; an expired wait returns
 			// empty, which unlocks the skin.

@@ -32,7 +32,7 @@ public class TitleSetting : SingletonMonoBehaviour<TitleSetting> {
 				GameObject rect = Instantiate (stageRectPrefab, list);
 				int status = PlayerPrefs.GetInt ("status" + level + "_" + stage);
 				StageRect stageRect = rect.GetComponent<StageRect> ();
-				stageRect.isLooked = status == 0 && !LevelLockChecker.IsAvarable (level, stage);
+				stageRect.isLooked = status == 0 && !LevelLockChecker.IsAvailable (level, stage);
 				stageRect.SetStageInfo (level, stage, LevelColors [level], status, stage == 1);
 				rect.GetComponent<StageFrame> ().StageFrameSetup (stageRect.GetStageName (), diff (level, stage), LevelColors [level]);
 			}

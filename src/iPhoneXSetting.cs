@@ -7,11 +7,11 @@ public class iPhoneXSetting : MonoBehaviour {
 
 	void Start()
 	{
-		// Named the other way round: rate is height over width, so tall screens above 1.8 get the
-		// bigger logo and a 30 unit shift.
-		float h = Screen.width;
-		float w = Screen.height;
-		float rate = w / h;
+		// Rate is height over width, so tall screens above 1.8 get the bigger logo and a 30 unit
+		// shift.
+		float width = Screen.width;
+		float height = Screen.height;
+		float rate = height / width;
 		if (rate > 1.8f) {
 
 			if (logo) {

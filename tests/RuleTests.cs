@@ -8,11 +8,11 @@ public class RuleTests : GameTest
 	public void StagesOpenEverySixthPast18OrAfterTheOneBeforeIsCleared ()
 	{
 		Start ();
-		Assert.True (LevelLockChecker.IsAvarable ("1_7"));
-		Assert.True (LevelLockChecker.IsAvarable (2, 19));
-		Assert.False (LevelLockChecker.IsAvarable ("1_2"));
+		Assert.True (LevelLockChecker.IsAvailable ("1_7"));
+		Assert.True (LevelLockChecker.IsAvailable (2, 19));
+		Assert.False (LevelLockChecker.IsAvailable ("1_2"));
 		PlayerPrefs.SetInt ("status1_1", 2);
-		Assert.True (LevelLockChecker.IsAvarable ("1_2"));
+		Assert.True (LevelLockChecker.IsAvailable ("1_2"));
 		Assert.True (LevelLockChecker.IsTimeUnlockedStage (1, 18));
 		Assert.False (LevelLockChecker.IsTimeUnlockedStage (1, 19));
 		Assert.Equal (18, LevelLockChecker.PreTimeUnlockedStage (1));
