@@ -324,9 +324,8 @@ public class AllAdManager : SingletonMonoBehaviourWithDestroy<AllAdManager>
                 break;
         }
         //解析送る
-        var eventName = "reward_give";
         // dict is a shared field reused on every call; it sends the enum as an integer 0 to 3.
-        dict[eventName] = (int)currentRewardType;
+        dict["reward_give"] = (int)currentRewardType;
         Analytics.CustomEvent("RewardEvent", dict);
 
     }

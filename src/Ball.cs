@@ -27,8 +27,7 @@ public class Ball : MonoBehaviour
 
 	void Awake()
 	{
-		string name = SceneManager.GetActiveScene().name;
-		LevelLockChecker.PreSceneName = name;
+		LevelLockChecker.PreSceneName = SceneManager.GetActiveScene().name;
 
 	}
 
@@ -142,7 +141,7 @@ public class Ball : MonoBehaviour
 		SEManager.Instance.Roll.Stop();
 		// The effects spawn at the midpoint of the two balls, computed before both are
 		// deactivated.
-		Vector2 bumpPosi = (Vector2)((gameObject.transform.position + collBall.transform.position) / 2);
+		Vector2 bumpPosi = (gameObject.transform.position + collBall.transform.position) / 2;
 		SEManager.Instance.Pon_Delete.Play();
 		//タップエフェクトにのっかった
 		GameObject bumpPar = (GameObject)Resources.Load("Prefabs/BumpParticle");

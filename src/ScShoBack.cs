@@ -36,7 +36,7 @@ public class ScShoBack : MonoBehaviour, IPointerEnterHandler, IPointerExitHandle
 	}
 	public void OnPointerEnter (PointerEventData eventData) {
 		onMouse = true;
-		firstTouchPosiDif = (Vector2)transform.position - (Vector2)Input.mousePosition;
+		firstTouchPosiDif = transform.position - Input.mousePosition;
 	}
 	public void OnPointerExit (PointerEventData eventData) {
 		onMouse = false;

@@ -164,10 +164,6 @@ public class SkinChangerManager : SingletonMonoBehaviourWithDestroy<SkinChangerM
 	}
 	public Sprite GetSprite_Ball(int index)
 	{
-
-		string spName = "ball_" + index;
-		Sprite sp = Atlas_Ball.GetSprite (spName);
-
-		return sp;
+		return Atlas_Ball.GetSprite ("ball_" + index);
 	}
 }

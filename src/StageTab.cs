@@ -108,7 +108,6 @@ public class StageTab : SingletonMonoBehaviour<StageTab> {
 		//アンダーバーの移動
 		underBar.transform.DOLocalMoveX (UnderBarXSet [tabIndex], 0.3f);
 
-		Vector2 currentPosition = content.transform.position;
 		// Lands 40 past the section start, beyond TabUpdate's 20 slack, so the result falls inside
 		// that tab's range.
 		float moveX = -StageSetList[tabIndex].transform.localPosition.x - 40;

@@ -28,8 +28,7 @@ public class TimeKeeper_Skin : MonoBehaviour {
 
 		// Hours wrap at 24 here because TimeSpan.Hours is used, unlike RemainText.
 		TimeSpan timeSpan = UnbiasedTime.Instance.Now() - time_gameStart;
-		string text = string.Empty;
-		text = string.Format("{0}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+		string text = string.Format("{0}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
 		if (timeLeft_Main) {
 			timeLeft_Main.text = text;
 		}

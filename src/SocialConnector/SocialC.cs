@@ -157,9 +157,7 @@ namespace SocialConnector
         public IEnumerator ShareForTitle()
         {
             //toplastをアセットから持ってきて,画像(PNG)に変換してファイルに保存
-            var tex2d = toplast;
-            var bytes = tex2d.EncodeToPNG();
-            File.WriteAllBytes(imagePath, bytes);
+            File.WriteAllBytes(imagePath, toplast.EncodeToPNG());
             yield return new WaitForEndOfFrame();
 
             text = "We love #SlashDots\n  [iOS]https://goo.gl/SydbPr \n [Android]https://goo.gl/f5sJLg";
