@@ -15,7 +15,7 @@ public class ButtonScript : MonoBehaviour {
 	public GameObject button_retry_center;
 
 	void Start () {
-		UpdateHint (PlayerPrefs.GetInt ("remainHint", 2));
+		UpdateHint (PlayerPrefs.GetInt ("remainHint", SpriteSlicer2DDemoManager.HINT_MAX));
 	}
 
 	public void UpdateText (int remainCut) {

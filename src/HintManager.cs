@@ -231,7 +231,7 @@ public class HintManager : SingletonMonoBehaviour<HintManager> {
 		print (num+"ヒントゲット");
 		// A player with no saved value starts from 2 hints. num is added without bounds, so a
 		// negative value subtracts.
-		int hint = PlayerPrefs.GetInt ("remainHint", 2);
+		int hint = PlayerPrefs.GetInt ("remainHint", SpriteSlicer2DDemoManager.HINT_MAX);
 		hint += num;
 		PlayerPrefs.SetInt ("remainHint", hint);
 		// Saved at once so the reward survives the app being killed.

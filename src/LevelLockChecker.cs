@@ -231,7 +231,7 @@ public static class LevelLockChecker
 	public static bool hasInfinityHints()
 	{
 
-		int remain = PlayerPrefs.GetInt ("remainHint", 2);
+		int remain = PlayerPrefs.GetInt ("remainHint", SpriteSlicer2DDemoManager.HINT_MAX);
 		// A count over 1000 is treated as unlimited hints.
 		return remain > 1000; 
 	}

@@ -469,7 +469,7 @@ Time.timeScale = 1;
 		}
 	}
 
-	const int HINT_MAX = 2;
+	public const int HINT_MAX = 2;
 	public void HintButton()
 	{
 		if (isHintInfinity) {
