@@ -157,6 +157,6 @@ public class AdTests : GameTest
 		Assert.True (Printed ("MoPubSdkを初期化しました"));
 		Assert.True (Printed ("[Permission] granted android.permission.WRITE_EXTERNAL_STORAGE"));
 		Assert.True (AppLovin.IsPreloadedInterstitialVideo ());
-		Assert.False (SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance.IsNowLoading_Reward);
+		Assert.False (MoPubAdManager.Instance.IsNowLoading_Reward);
 	}
 }

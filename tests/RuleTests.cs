@@ -103,7 +103,7 @@ public class RuleTests : GameTest
 		Run ("wait 2.1");
 		Assert.Equal (3, PlayerPrefs.GetInt ("remainHint"));
 		Run ("wait 2");
-		Assert.True (SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance.IsNowLoading_Reward == false);
+		Assert.False (MoPubAdManager.Instance.IsNowLoading_Reward);
 		AllAdManager.Instance.ShowAdReward_Hint ();
 		Assert.True (Printed ("[MoPub] rewarded video on screen"));
 	}
@@ -112,7 +112,7 @@ public class RuleTests : GameTest
 	public void ABannerAlreadyLoadedIsNotLoadedAgainUntilDestroyed ()
 	{
 		Start ("wait 2");
-		var mopub = SingletonMonoBehaviourWithDestroy<MoPubAdManager>.Instance;
+		var mopub = MoPubAdManager.Instance;
 		mopub.BannerLoad ();
 		Assert.True (Printed ("バナーはすでにロードされてる"));
 		Log.Clear ();
