@@ -9,12 +9,12 @@ public class MainSoundScript : MonoBehaviour
 	public AudioSource AS;
 	public AudioClip[] BGMS;
 
+	private static System.Action<bool> nx;
+
 	/// <summary>
 	/// Singleton guarded in Awake; duplicates from later scenes destroy themselves so the music
 	/// keeps playing.
 	/// </summary>
-	private static System.Action<bool> nx;
-
 	private static MainSoundScript instance = null;
 
 	public static MainSoundScript Instance
